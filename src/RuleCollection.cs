@@ -40,6 +40,7 @@ namespace FSRInstaller
         internal bool Available { get; private set; }
 
         internal StatusType Status { get; set; }
+        internal string StatusName { get { return StatusNames[(int)Status]; } }
 
         internal Rule(XElement x, ProductInfo fsp) { Set(x, fsp); }
 
