@@ -21,11 +21,14 @@ namespace FSRInstaller.Tests
         {
             c.Load();
             string app = Path.Combine(c.Root, "app");
-            Directory.CreateDirectory(app);
-            foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => f.EndsWith(".dll") || f.EndsWith("FSRInstaller.exe")))
-                File.Copy(f, Path.Combine(app, Path.GetFileName(f)), true);
-            File.WriteAllText(Path.Combine(app, "FSRInstaller.exe.config"), String.Format(
-                "<configuration><appSettings><add key='CatalogUrl' value='{0}'/><add key='UserAppDataPath' value='{1}'/></appSettings></configuration>", c.Url, c.Data));
+            if (!Directory.Exists(app))
+            {
+                Directory.CreateDirectory(app);
+                foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory).Where(f => f.EndsWith(".dll") || f.EndsWith("FSRInstaller.exe")))
+                    File.Copy(f, Path.Combine(app, Path.GetFileName(f)));
+                File.WriteAllText(Path.Combine(app, "FSRInstaller.exe.config"), String.Format(
+                    "<configuration><appSettings><add key='CatalogUrl' value='{0}'/><add key='UserAppDataPath' value='{1}'/></appSettings></configuration>", c.Url, c.Data));
+            }
             ProcessStartInfo p = new ProcessStartInfo("mono", "FSRInstaller.exe " + String.Join(" ", args)) { WorkingDirectory = app, UseShellExecute = false, RedirectStandardOutput = true };
             p.EnvironmentVariables["MONO_IOMAP"] = "all";
             p.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(c.Root, "config");
