@@ -53,7 +53,6 @@ namespace FSRInstaller
             p = fsp;
             if (p == null)
                 throw new ArgumentNullException();
-            p = fsp;
             setPath = p.UserAppDataPath;
             Title = x.Element("title").Value;
             Version = x.Element("version").Value;
