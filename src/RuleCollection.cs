@@ -34,7 +34,7 @@ namespace FSRInstaller
         internal string Description { get; private set; }
         internal string FileName { get; private set; }
         List<RFile> Files = new List<RFile>();
-        ProductInfo p { get; set; }
+        ProductInfo SetProduct { get; set; }
         internal string rulFilename { get { return String.Format("{0}\\{1}\\{2}.rul", setPath, RuleCollection.rulesDir, FileName); } }
         internal string qryFilename { get { return String.Format("{0}\\{1}\\{2}.qry", setPath, RuleCollection.rulesDir, FileName); } }
         internal bool Available { get; private set; }
@@ -50,10 +50,10 @@ namespace FSRInstaller
         /// </summary>
         void Set(XElement x, ProductInfo fsp)
         {
-            p = fsp;
-            if (p == null)
+            SetProduct = fsp;
+            if (SetProduct == null)
                 throw new ArgumentNullException();
-            setPath = p.UserAppDataPath;
+            setPath = SetProduct.UserAppDataPath;
             Title = x.Element("title").Value;
             Version = x.Element("version").Value;
             Description = x.Element("description").Value;
