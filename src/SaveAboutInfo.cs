@@ -13,7 +13,7 @@ namespace FSRInstaller
 		{
 			get
 			{
-				object[] attributes = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
+				object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
 				if (attributes.Length > 0)
 				{
 					AssemblyTitleAttribute titleAttribute = (AssemblyTitleAttribute)attributes[0];
@@ -22,7 +22,7 @@ namespace FSRInstaller
 						return titleAttribute.Title;
 					}
 				}
-				return System.IO.Path.GetFileNameWithoutExtension(System.Reflection.Assembly.GetExecutingAssembly().CodeBase);
+				return System.IO.Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().CodeBase);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace FSRInstaller
 			get
 			{
 				// Version.ToString() always has four parts, so s[2] is the build number.
-				string[] s = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
+				string[] s = Assembly.GetExecutingAssembly().GetName().Version.ToString().Split('.');
 				if (s[2] != null)
 					return s[2];
 				else
@@ -72,7 +72,7 @@ namespace FSRInstaller
 		{
 			get
 			{
-				object[] attributes = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
+				object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
 				if (attributes.Length == 0)
 				{
 					return "";
@@ -85,7 +85,7 @@ namespace FSRInstaller
 		{
 			get
 			{
-				object[] attributes = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyProductAttribute), false);
+				object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyProductAttribute), false);
 				if (attributes.Length == 0)
 				{
 					return "";
@@ -98,7 +98,7 @@ namespace FSRInstaller
 		{
 			get
 			{
-				object[] attributes = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
+				object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false);
 				if (attributes.Length == 0)
 				{
 					return "";
@@ -111,7 +111,7 @@ namespace FSRInstaller
 		{
 			get
 			{
-				object[] attributes = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
+				object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
 				if (attributes.Length == 0)
 				{
 					return "";
